@@ -316,11 +316,12 @@ public class GameController : MonoBehaviour
         if (hasWon)
         {
             // GetInt gives 0 when the key is missing. Progress only rises: replaying an earlier
-            // level never lowers CurrentLevel.
-            int currentLevel = PlayerPrefs.GetInt("CurrentLevel");
+            // level never lowers LevelReached. It has a key of its own, as CurrentLevel holds the
+            // scene name that Restart loads.
+            int currentLevel = PlayerPrefs.GetInt("LevelReached");
             if (currentLevel < levelIndex)
             {
-                PlayerPrefs.SetInt("CurrentLevel", levelIndex);
+                PlayerPrefs.SetInt("LevelReached", levelIndex);
                 PlayerPrefs.Save();
             }
         }
