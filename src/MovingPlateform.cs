@@ -35,15 +35,11 @@ public class MovingPlateform : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Movement happens only while canMove and isFroze are both true.
+        // Movement happens only while canMove is true and isFroze is false.
         if (!canMove) return;
-        if (!isFroze) return;
+        if (isFroze) return;
 
         Vector3 trans = direction * plateformSpeed;
-
-        // This step is added to the type-specific step below. A free platform with direction
-        // (1,0,0) and speed 2 therefore moves 4 units per second.
-        transform.Translate(trans * Time.deltaTime);
 
         if (type == PlateformType.horizontalTranslation)
         {
@@ -51,7 +47,7 @@ public class MovingPlateform : MonoBehaviour
         }
         else if (type == PlateformType.verticalTranslation)
         {
-            transform.Translate(new Vector3(trans.y, 0, 0) * Time.deltaTime);
+            transform.Translate(new Vector3(0, trans.y, 0) * Time.deltaTime);
         }
         else
         {

@@ -186,4 +186,32 @@ public class LevelTests : EngineTest
         Assert.Equal(0f, menus[0].Alpha);
         Assert.False(menus[0].cg.blocksRaycasts);
     }
+
+    [Fact]
+    public void PlayersMoveByOwnAxisAndJumpOnlyWhenGrounded()
+    {
+        Engine.Play(Level.IntroSeconds);
+        PlayerController blue = Player(PlayerController.Player.playerOne);
+        PlayerController red = Player(PlayerController.Player.playerTwo);
+        Input.SetAxis("PlayerOneHorizontal", -1);
+        Engine.Play(0.5f);
+        Assert.Equal(-2.5f, blue.transform.position.x, 1);
+        Assert.Equal(2f, red.transform.position.x, 2);
+
+        Input.PressKey(KeyCode.Z);
+        Engine.Play(0.2f);
+        Assert.True(blue.transform.position.y > 2);
+        Assert.Equal("Jump", blue.GetComponent<AudioSource>().played.Single().name);
+        Input.PressKey(KeyCode.Z);
+        Engine.Play(2);
+        Assert.Single(blue.GetComponent<AudioSource>().played);
+        Assert.Equal(1f, blue.transform.position.y, 2);
+
+        red.freezeAll = true;
+        Input.SetAxis("PlayerTwoHorizontal", 1);
+        Input.PressKey(KeyCode.UpArrow);
+        Engine.Play(0.5f);
+        Assert.Equal(2f, red.transform.position.x, 2);
+        Assert.Empty(red.GetComponent<AudioSource>().played);
+    }
 }
