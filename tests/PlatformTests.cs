@@ -18,21 +18,25 @@ public class PlatformTests : EngineTest
         return values;
     }
 
+    /// <summary>It snaps onto firstEnd, then onto the other end, and stops once frozen.</summary>
+    static void AssertGoesBackAndForthUntilFrozen(System.Func<float> read, float firstEnd, System.Action freeze)
+    {
+        List<float> track = Track(read, 2.5f);
+        Assert.InRange(track.IndexOf(firstEnd), 0, 30);
+        Assert.True(track.IndexOf(-firstEnd) > track.IndexOf(firstEnd));
+        freeze();
+        float frozenAt = read();
+        Engine.Play(0.5f);
+        Assert.Equal(frozenAt, read());
+    }
+
     [Fact]
     public void HorizontalGoesBackAndForthUntilFrozen()
     {
         var platform = Make<PlateformHorizontal>();
         platform.moveSpeed = 2;
         platform.maxOut = 1;
-
-        // It snaps onto each end, left first.
-        List<float> track = Track(() => platform.transform.position.x, 2.5f);
-        Assert.True(track.IndexOf(-1f) < track.IndexOf(1f));
-        Assert.InRange(track.IndexOf(-1f), 0, 30);
-        platform.isFrozen = true;
-        float frozenAt = platform.transform.position.x;
-        Engine.Play(0.5f);
-        Assert.Equal(frozenAt, platform.transform.position.x);
+        AssertGoesBackAndForthUntilFrozen(() => platform.transform.position.x, -1, () => platform.isFrozen = true);
     }
 
     [Fact]
@@ -41,15 +45,7 @@ public class PlatformTests : EngineTest
         var platform = Make<PlateformVertical>();
         platform.moveSpeed = 2;
         platform.maxOut = 1;
-
-        // It snaps onto each end, up first.
-        List<float> track = Track(() => platform.transform.position.y, 2.5f);
-        Assert.True(track.IndexOf(1f) < track.IndexOf(-1f));
-        Assert.InRange(track.IndexOf(1f), 0, 30);
-        platform.isFrozen = true;
-        float frozenAt = platform.transform.position.y;
-        Engine.Play(0.5f);
-        Assert.Equal(frozenAt, platform.transform.position.y);
+        AssertGoesBackAndForthUntilFrozen(() => platform.transform.position.y, 1, () => platform.isFrozen = true);
     }
 
     [Fact]

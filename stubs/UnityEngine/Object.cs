@@ -234,7 +234,6 @@ namespace UnityEngine
             get => new Vector3(Wrap(euler.x), Wrap(euler.y), Wrap(euler.z));
             set => euler = value;
         }
-        public int childCount => children.Count;
 
         static float Wrap(float angle) => (angle % 360 + 360) % 360;
 

@@ -45,7 +45,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
     }
 
     public static class Physics
@@ -78,7 +77,7 @@ namespace UnityEngine
                 if (enter <= exit && (hitInfo.collider == null || enter < nearest))
                 {
                     nearest = enter;
-                    hitInfo = new RaycastHit { collider = box, distance = enter };
+                    hitInfo = new RaycastHit { collider = box };
                 }
             }
             return hitInfo.collider != null;
