@@ -140,6 +140,10 @@ public class LevelTests : EngineTest
         Assert.Equal(1f, view.transform.position.x, 2);
         Assert.Equal(1f, view.transform.position.y, 2);
         Assert.Equal(10, view.GetComponent<Camera>().orthographicSize);
+        view.freezeY = true;
+        view.preferedY = 3;
+        Engine.Step(0.02f);
+        Assert.Equal(3f, view.transform.position.y);
         Assert.True(Game.isTiming);
 
         Player(PlayerController.Player.playerTwo).transform.position = new Vector3(40, 1, 0);

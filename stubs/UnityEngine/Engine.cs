@@ -68,7 +68,7 @@ namespace UnityEngine
             Physics.Step(deltaTime);
 
             foreach (MonoBehaviour behaviour in Running())
-                if (behaviour.alive && started.Contains(behaviour)) Send(behaviour, "Update");
+                if (behaviour.alive && behaviour.gameObject.activeInHierarchy && started.Contains(behaviour)) Send(behaviour, "Update");
 
             foreach (Repeat repeat in invokes.ToList())
                 if (repeat.owner && time >= repeat.due - 1e-6)
