@@ -252,22 +252,22 @@ public class GameController : MonoBehaviour
 
         scoresFader.FadeIn (1);
         
-        // A lower currentTime replaces the saved best. With no saved key, this run's time becomes
-        // the best.
+        // Each level keeps its own best. On a win, a lower currentTime replaces the saved best;
+        // with no saved key, this run's time becomes the best.
         float tempBestTime = 0;
-        if (PlayerPrefs.HasKey ("BestTime"))
+        if (PlayerPrefs.HasKey ("BestTime" + levelIndex))
         {
-            tempBestTime = PlayerPrefs.GetFloat("BestTime");
+            tempBestTime = PlayerPrefs.GetFloat("BestTime" + levelIndex);
 
-            if (currentTime < tempBestTime)
+            if (hasWon && currentTime < tempBestTime)
             {
-                PlayerPrefs.SetFloat ("BestTime", currentTime);
+                PlayerPrefs.SetFloat ("BestTime" + levelIndex, currentTime);
                 PlayerPrefs.Save();
             }
         }
-        else
+        else if (hasWon)
         {
-            PlayerPrefs.SetFloat ("BestTime", currentTime);
+            PlayerPrefs.SetFloat ("BestTime" + levelIndex, currentTime);
             PlayerPrefs.Save();
         }
 
@@ -295,7 +295,7 @@ public class GameController : MonoBehaviour
 
         // Re-read so the display shows the saved value, which is this run's time if it was just
         // beaten.
-        tempBestTime = PlayerPrefs.GetFloat("BestTime");
+        tempBestTime = PlayerPrefs.GetFloat("BestTime" + levelIndex);
         // Minutes and seconds, truncated: 125.7 s shows "02 : 05".
         yourTime.text = Mathf.Floor (currentTime/60).ToString ("00") + " : " + Mathf.Floor (currentTime%60).ToString ("00");
         bestTime.text = Mathf.Floor (tempBestTime/60).ToString ("00") + " : " + Mathf.Floor (tempBestTime%60).ToString ("00");

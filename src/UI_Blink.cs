@@ -11,6 +11,7 @@ public class UI_Blink : MonoBehaviour
     public float outTime;
     public bool autoStart = false;
     public bool isActive = false;
+    Coroutine blink;
 
     // Use this for initialization
     void Start()
@@ -26,6 +27,9 @@ public class UI_Blink : MonoBehaviour
     public void MakeEnabled()
     {
         isActive = true;
+        // A cycle still running is stopped first, so only one blink loop runs.
+        if (blink != null)
+            StopCoroutine(blink);
         Generate();
     }
 
@@ -38,7 +42,7 @@ public class UI_Blink : MonoBehaviour
     void Generate()
     {
         if (isActive)
-            StartCoroutine(Fade());
+            blink = StartCoroutine(Fade());
         else
             StopCoroutine(Fade());
     }

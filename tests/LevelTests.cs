@@ -72,7 +72,7 @@ public class LevelTests : EngineTest
     [Fact]
     public void WinShowsScoresStarsAndSavesProgress()
     {
-        PlayerPrefs.SetFloat("BestTime", 100);
+        PlayerPrefs.SetFloat("BestTime1", 100);
         // Only blue walks through it, so it is on at the end.
         var laser = new GameObject("Laser generator", typeof(Renderer)).AddComponent<LaserGenerator>();
         laser.gameObject.AddComponent<Collider>().isTrigger = true;
@@ -86,7 +86,7 @@ public class LevelTests : EngineTest
         Assert.Equal("You win !", Status);
         Assert.Equal("00 : 02", Game.yourTime.text);
         Assert.Equal("00 : 02", Game.bestTime.text);
-        Assert.True(PlayerPrefs.GetFloat("BestTime") < 3);
+        Assert.True(PlayerPrefs.GetFloat("BestTime1") < 3);
         Assert.Equal("03", Game.blueLifesBis.text);
         Assert.Equal(Yellow, Game.firstStar.color);
         Assert.Equal(Yellow, Game.secondStar.color);
@@ -150,6 +150,10 @@ public class LevelTests : EngineTest
         Engine.Step(0.02f);
         Assert.Equal(20f, view.transform.position.x, 2);
         Assert.Equal("Out of camera's view", Reason);
+        // A lost run's time is no best time.
+        PlayerPrefs.SetFloat("BestTime1", 100);
+        Engine.Play(7);
+        Assert.Equal("01 : 40", Game.bestTime.text);
     }
 
     [Fact]

@@ -57,6 +57,12 @@ public class UITests : EngineTest
         Engine.Play(1.5f);
         Assert.Equal(1f, fader.Alpha);
 
+        // Re-enabled mid-cycle, the new cycle alone runs: the old one would fade out at 5.5 s.
+        blink.MakeDisabled();
+        blink.MakeEnabled();
+        Engine.Play(1);
+        Assert.Equal(1f, fader.Alpha);
+
         blink.MakeDisabled();
         Engine.Play(10);
         Assert.Equal(0f, fader.Alpha);
