@@ -26,7 +26,7 @@ public class PlateformHorizontal : MonoBehaviour {
 
         if (isFrozen) return;
 
-        float currentX = transform.position.x + moveSpeed * Time.deltaTime * 1f;
+        float currentX = transform.position.x + moveSpeed * Time.deltaTime;
 
         if (toLeft)
         {

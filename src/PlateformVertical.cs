@@ -24,7 +24,7 @@ public class PlateformVertical : MonoBehaviour
 
         if (isFrozen) return;
 
-        float currentY = transform.position.y + moveSpeed * Time.deltaTime * 1f;
+        float currentY = transform.position.y + moveSpeed * Time.deltaTime;
 
         if (toUp)
         {

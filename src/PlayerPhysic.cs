@@ -64,7 +64,7 @@ public class PlayerPhysic : MonoBehaviour
         // The enemy is destroyed on contact, so each enemy costs at most one life.
         Destroy(other.gameObject);
 
-        GameObject explObj = Instantiate(explosionParticles, transform.position, Quaternion.identity) as GameObject;
+        GameObject explObj = Instantiate(explosionParticles, transform.position, Quaternion.identity);
 
         Destroy(explObj, 2);
 
