@@ -63,8 +63,7 @@ public class UI_AnnounceProvider : MonoBehaviour
         current.GetComponent<UI_Fader>().Alpha = 0;
         current.GetComponent<UI_Fader>().FadeIn(1);
         current.GetComponent<UI_AnchorAnimator>().SetPos(new Vector2(0, -500));
-        // MoveBy takes a Vector2, so this Vector3 is converted and its z dropped.
-        current.GetComponent<UI_AnchorAnimator>().MoveBy(5, new Vector3(0, 500));
+        current.GetComponent<UI_AnchorAnimator>().MoveBy(5, new Vector2(0, 500));
 
         // Medium notices start 500 units below. They close by jumping to (0,0) and rising 500
         // units while fading.
@@ -85,7 +84,7 @@ public class UI_AnnounceProvider : MonoBehaviour
         current.GetComponent<UI_Fader>().Alpha = 0;
         current.GetComponent<UI_Fader>().FadeIn(1);
         current.GetComponent<UI_AnchorAnimator>().SetPos(new Vector2(0, -500));
-        current.GetComponent<UI_AnchorAnimator>().MoveBy(5, new Vector3(0, 500));
+        current.GetComponent<UI_AnchorAnimator>().MoveBy(5, new Vector2(0, 500));
 
         process = StartCoroutine(CustomDelay(3, new Vector2(0, 0), new Vector2(0, 500)));
     }
